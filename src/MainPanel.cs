@@ -131,7 +131,7 @@ namespace DentoriKun
 
             // The prompt is skipped when the request comes from the visible subpanel itself or
             // from the menu pane; a false answer keeps the current panel.
-            if (vp != sender as SubPanel && vp != sender as MenuPane)
+            if (vp != sender as SubPanel && !(sender is MenuPane))
             {
                if (!vp.AskLeave())
                     return;

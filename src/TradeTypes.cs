@@ -1,0 +1,10 @@
+/*
+ * The trade types a trade can have; the search panel lists them, as the edit form does.
+ */
+namespace DentoriKun
+{
+    class TradeTypes
+    {
+        public static readonly string[] TradeType = new string[] { "売上", "仕入・購入" };
+    }
+}
