@@ -46,7 +46,8 @@ namespace DentoriKun
         // もっと簡単に多分エスケープ出来る
         public static string EscapeForLike(string str)
         {
-            // Each of [ ] % * " ' and \ is wrapped in its own brackets. \x01 and \x02 serve as
+            // Each of [ ] % * " ' and \ is wrapped in its own brackets, and ' is doubled too, as a
+            // quoted filter literal needs, so "a'b" becomes "a['']b". \x01 and \x02 serve as
             // markers so that brackets added for earlier characters are not escaped again by the
             // later [ and ] replacements. For example, "50%" becomes "50[%]" and "a[b" becomes
             // "a[[]b". Any \x01 or \x02 already present in the input also turns into a bracket.
@@ -55,7 +56,7 @@ namespace DentoriKun
                 .Replace("%", "\x01%\x02")
                 .Replace("*", "\x01*\x02")
                 .Replace("\"", "\x01\"\x02")
-                .Replace("'", "\x01'\x02")
+                .Replace("'", "\x01''\x02")
                 .Replace("\\", "\x01\\\x02")
                 .Replace("\x01", "[")
                 .Replace("\x02", "]");
