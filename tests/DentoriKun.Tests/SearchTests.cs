@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DentoriKun.Data;
+using Xunit;
+
+namespace DentoriKun.Tests
+{
+    /// <summary>
+    /// 検索・閲覧, created directly as the licence check in MainPanel stays in force. The trades and
+    /// files go into the store through TradingDatabase, with each file copied into the registered
+    /// folder.
+    /// </summary>
+    public class SearchTests
+    {
+        static void Add(TradesDataSet.TradeRow trade, string stored, string date, decimal amount, string type, bool deleted = false)
+        {
+            TradingDatabase.Items.AddTradeItemRow(trade, stored, stored, "1", amount, DateTime.Parse(date), type, "T100", DateTime.Now,
+                deleted, DateTime.MinValue);
+            File.WriteAllText(Path.Combine(TradingDatabase.Database.RegisteredFileDirectory(), stored), stored);
+        }
+
+        /// <summary>Three data items in two trades, and one deleted item.</summary>
+        static SearchTransactions Panel(out Form host)
+        {
+            UI.EmptyStore();
+            var yamada = TradingDatabase.Trades.AddTradeRow("備品購入", "山田商店", "仕入・購入", "", DateTime.Now, DateTime.Now);
+            var sato = TradingDatabase.Trades.AddTradeRow("設計業務", "佐藤's工業", "売上", "", DateTime.Now, DateTime.Now);
+            Add(yamada, "a.pdf", "2024-04-10", 12000, "請求書");
+            Add(yamada, "b.pdf", "2024-05-20", 3000, "領収書");
+            Add(sato, "c.pdf", "2024-05-01", 250000, "請求書");
+            Add(sato, "d.pdf", "2024-04-15", 500, "請求書", true);
+            var panel = new SearchTransactions();
+            host = UI.Host(panel);
+            return panel;
+        }
+
+        /// <summary>Fills the fields named by the pairs, searches, and gives the files listed.</summary>
+        static string Search(SearchTransactions panel, params string[] fields)
+        {
+            UI.Call(panel, "btnClear_Click", null, null);
+            for (int i = 0; i < fields.Length; i += 2)
+                UI.Type(panel, fields[i], fields[i + 1]);
+            UI.Click(panel, "btnSearch");
+            var files = UI.Get<DataView>(panel, "gridView").Cast<DataRowView>().Select(r => (string)r["Filename"]).OrderBy(f => f);
+            Assert.Equal("(" + files.Count() + "件)", UI.Get<Label>(panel, "dataCount").Text);
+            return string.Join(" ", files);
+        }
+
+        [Fact]
+        public void EachConditionNarrowsAndConditionsCombine()
+        {
+            Form host;
+            var panel = Panel(out host);
+            using (host)
+            {
+                Assert.Equal("a.pdf b.pdf c.pdf", Search(panel));
+                Assert.Equal("a.pdf b.pdf", Search(panel, "editCompany", "山田"));
+                Assert.Equal("c.pdf", Search(panel, "editTradingName", "設計"));
+                Assert.Equal("a.pdf c.pdf", Search(panel, "editDataType", "請求"));
+                Assert.Equal("b.pdf c.pdf", Search(panel, "editDateFrom", "2024/05/01"));
+                Assert.Equal("a.pdf", Search(panel, "editDateTo", "2024/04/30"));
+                Assert.Equal("c.pdf", Search(panel, "editDateFrom", "2024/05/01", "editDateTo", "2024/05/01"));
+                Assert.Equal("a.pdf c.pdf", Search(panel, "editAmountFrom", "10000"));
+                Assert.Equal("a.pdf c.pdf", Search(panel, "editAmountFrom", "１００００"));
+                Assert.Equal("b.pdf", Search(panel, "editAmountTo", "5000"));
+                Assert.Equal("a.pdf", Search(panel, "editCompany", "山田", "editDataType", "請求書"));
+                Assert.Equal("c.pdf", Search(panel, "editCompany", "'s工"));
+            }
+        }
+
+        [Fact]
+        public void ReversedDatesGiveNothingAndUnreadableInputIsTold()
+        {
+            Form host;
+            var panel = Panel(out host);
+            using (host)
+            {
+                Assert.Equal("", Search(panel, "editDateFrom", "2024/06/01", "editDateTo", "2024/04/01"));
+                foreach (var field in new[] { "editAmountFrom", "editDateTo" })
+                {
+                    var said = UI.Answering(() => Search(panel, field, "abc"), DialogResult.OK);
+                    Assert.Single(said);
+                }
+            }
+        }
+
+        [Fact]
+        public void ViewButtonShowsTheFile()
+        {
+            Form host;
+            var panel = Panel(out host);
+            using (host)
+            {
+                if (ImageViewer.Viewer == null)
+                    ImageViewer.Viewer = new ImageViewer();
+                Search(panel, "editTradingName", "設計");
+                var grid = UI.Get<DataGridView>(panel, "grid");
+                UI.Call(panel, "grid_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["view"].Index, 0));
+                var shown = UI.Get<Microsoft.Web.WebView2.WinForms.WebView2>(ImageViewer.Viewer, "webView").Source;
+                Assert.True(ImageViewer.Viewer.Visible);
+                Assert.Equal(Path.Combine(TradingDatabase.Database.RegisteredFileDirectory(), "c.pdf"), shown.LocalPath);
+                ImageViewer.Viewer.URL = null;
+            }
+        }
+
+        [Fact]
+        public void FolderExportWritesThePeriodPerClientAndSubject()
+        {
+            Form host;
+            var panel = Panel(out host);
+            using (host)
+            {
+                var target = Path.Combine(Path.GetTempPath(), "search-export-" + Guid.NewGuid());
+                Directory.CreateDirectory(target);
+                UI.Get<FolderBrowserDialog>(panel, "folderBrowserDialog1").SelectedPath = target;
+                UI.Type(panel, "editDateFrom", "2024/04/01");
+                UI.Type(panel, "editDateTo", "2024/04/30");
+                var said = Answering(() => UI.Click(panel, "btnExportFolder"), DialogResult.OK, DialogResult.OK);
+                Assert.Equal("フォルダへの出力が完了しました.", said.Last());
+                var written = Directory.GetFiles(target, "*", SearchOption.AllDirectories).Select(f => f.Substring(target.Length + 1));
+                Assert.Equal(new[] { Path.Combine("山田商店", "備品購入", "a.pdf") }, written);
+
+                UI.Type(panel, "editDateFrom", "2023/01/01");
+                UI.Type(panel, "editDateTo", "2023/12/31");
+                Assert.Equal(new[] { "指定期間のデータがありません." }, UI.Answering(() => UI.Click(panel, "btnExportFolder"), DialogResult.OK));
+                Directory.Delete(target, true);
+            }
+        }
+
+        /// <summary>
+        /// Like UI.Answering, but leaves the progress window alone, which closes itself when the
+        /// work is done.
+        /// </summary>
+        static List<string> Answering(Action action, params DialogResult[] answers)
+        {
+            var said = new List<string>();
+            var queue = new Queue<DialogResult>(answers);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is ProgressBarForm)).ToList())
+                {
+                    if (f.DialogResult != DialogResult.None)
+                        continue;
+                    said.Add(f is CustomMessageBox ? UI.Get<Label>(f, "messageText").Text : f.Text);
+                    f.DialogResult = queue.Count > 0 ? queue.Dequeue() : DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return said;
+        }
+    }
+}
