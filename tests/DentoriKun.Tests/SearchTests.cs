@@ -41,7 +41,7 @@ namespace DentoriKun.Tests
         /// <summary>Fills the fields named by the pairs, searches, and gives the files listed.</summary>
         static string Search(SearchTransactions panel, params string[] fields)
         {
-            UI.Call(panel, "btnClear_Click", null, null);
+            UI.Click(panel, "btnClear");
             for (int i = 0; i < fields.Length; i += 2)
                 UI.Type(panel, fields[i], fields[i + 1]);
             UI.Click(panel, "btnSearch");
