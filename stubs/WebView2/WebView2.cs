@@ -1,8 +1,11 @@
 /*
- * Stand-in for the Microsoft.Web.WebView2 package, whose browser runtime can't be had off Windows
- * (skeleton: the trade data issue finishes it).
+ * Stand-in for the Microsoft.Web.WebView2 package, whose browser runtime can't be had off Windows.
+ * It holds only the members ImageViewer uses: the control draws an image file given as Source,
+ * scaled down to fit, and shows the file's name for anything it can't draw, such as a PDF.
  */
 using System;
+using System.Drawing;
+using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -60,7 +63,38 @@ namespace Microsoft.Web.WebView2.WinForms
 
     public class WebView2 : Control
     {
-        public Uri Source { get; set; }
+        private Uri source;
+        private Image image;
+
+        public WebView2()
+        {
+            BackColor = Color.White;
+            DoubleBuffered = true;
+            ResizeRedraw = true;
+        }
+
+        public Uri Source
+        {
+            get { return source; }
+            set
+            {
+                source = value;
+                image?.Dispose();
+                image = null;
+                try
+                {
+                    // Drawn from a copy, so the file is not held open while it is shown.
+                    using (var stream = File.OpenRead(value.LocalPath))
+                    using (var read = Image.FromStream(stream))
+                        image = new Bitmap(read);
+                }
+                catch (Exception)
+                {
+                }
+                Invalidate();
+            }
+        }
+
         public CoreWebView2 CoreWebView2 { get; private set; }
         public event EventHandler<CoreWebView2InitializationCompletedEventArgs> CoreWebView2InitializationCompleted;
 
@@ -69,6 +103,29 @@ namespace Microsoft.Web.WebView2.WinForms
             CoreWebView2 = new CoreWebView2();
             CoreWebView2InitializationCompleted?.Invoke(this, new CoreWebView2InitializationCompletedEventArgs { IsSuccess = true });
             return Task.CompletedTask;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (image != null)
+            {
+                float scale = Math.Min(1f, Math.Min((float)ClientSize.Width / image.Width, (float)ClientSize.Height / image.Height));
+                int w = (int)(image.Width * scale), h = (int)(image.Height * scale);
+                e.Graphics.DrawImage(image, (ClientSize.Width - w) / 2, (ClientSize.Height - h) / 2, w, h);
+            }
+            else if (source != null)
+            {
+                TextRenderer.DrawText(e.Graphics, Path.GetFileName(source.LocalPath), Font, ClientRectangle, ForeColor,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                image?.Dispose();
+            base.Dispose(disposing);
         }
     }
 }
