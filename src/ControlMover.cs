@@ -14,7 +14,9 @@ namespace DentoriKun
         {
             foreach (TextBox box in textBoxes.OrderBy(b => b.Top))
             {
-                int lines = box.TextLength == 0 ? 1 : box.GetLineFromCharIndex(box.TextLength - 1) + 1;
+                // Counted from the first character's line, since Mono numbers lines from 1 where
+                // Windows numbers them from 0.
+                int lines = box.TextLength == 0 ? 1 : box.GetLineFromCharIndex(box.TextLength - 1) - box.GetLineFromCharIndex(0) + 1;
                 int delta = (lines - 1) * box.Font.Height;
                 if (delta <= 0)
                     continue;
