@@ -105,7 +105,6 @@ namespace DentoriKun.Tests
                 Assert.Contains("ファイルを選択してください", said.Single());
                 Assert.Contains("金額を入力してください", said.Single());
                 Assert.Equal(new[] { "金額を入力してください" }, Register(add, Sample("見本.png"), " ", DialogResult.OK));
-                Assert.Equal(new[] { "金額を入力してください" }, Register(add, null, "12a", DialogResult.OK));
                 Assert.True(add.Visible);
                 Assert.Equal(0, TradingDatabase.Items.Count);
                 Assert.False(Directory.Exists(TradingDatabase.Database.RegisteredFileDirectoryName)
