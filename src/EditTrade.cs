@@ -188,7 +188,11 @@ namespace DentoriKun
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            (Parent as MainPanel).SelectPanel(this, new MenuSelectionArgs(SelectedMenuItem.TRADESELECT));
+            // SelectPanel does not ask the panel that sends the request, so the button asks here.
+            if (AskLeave())
+            {
+                (Parent as MainPanel).SelectPanel(this, new MenuSelectionArgs(SelectedMenuItem.TRADESELECT));
+            }
         }
 
         private void btnDelete_Click(object sender, EventArgs e)
