@@ -312,7 +312,7 @@ namespace DentoriKun
         #region コンポーネント デザイナーで生成されたコード
         /// <summary>
         /// Hooks up the grid's CellContentClick, the button Click handlers, the Load handler that
-        /// runs InitGridView, and EnterKey_Pressed on both the combo box and the panel.
+        /// runs InitGridView, and EnterKey_Pressed on the two text boxes, the combo box and the panel.
         /// </summary>
         private void InitializeComponent()
         {
@@ -476,6 +476,7 @@ namespace DentoriKun
             this.editTradingName.Name = "editTradingName";
             this.editTradingName.Size = new Size(219, 31);
             this.editTradingName.TabIndex = 4;
+            this.editTradingName.KeyPress += new KeyPressEventHandler(this.EnterKey_Pressed);
             // 
             // btnClear
             // 
@@ -501,6 +502,7 @@ namespace DentoriKun
             this.editCompany.Name = "editCompany";
             this.editCompany.Size = new Size(219, 31);
             this.editCompany.TabIndex = 6;
+            this.editCompany.KeyPress += new KeyPressEventHandler(this.EnterKey_Pressed);
             // 
             // comboTradingType
             // 
