@@ -546,6 +546,8 @@ namespace DentoriKun
                     return false;
             }
 
+            // The Downloads folder is missing on a fresh profile off Windows.
+            Directory.CreateDirectory(Path.GetDirectoryName(outputFilename));
             // FileMode.Create truncates an existing file; the archive is disposed before the
             // stream, which completes the zip's central directory.
             using (FileStream fs = File.Open(outputFilename, FileMode.Create, FileAccess.Write))
