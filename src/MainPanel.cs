@@ -153,10 +153,11 @@ namespace DentoriKun
                 case SelectedMenuItem.SEARCH:
                     selection = "検索・閲覧";
                     // Without a stored licence the LicenseCode dialog is shown, and any result but
-                    // OK cancels the switch.
+                    // OK cancels the switch and puts the menu back.
                     if (!LicenseCode.IsLicenseExists &&
                         new LicenseCode().ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                     {
+                        menuPane1.RestoreSelection();
                         return;
                     }
                     break;
@@ -165,6 +166,7 @@ namespace DentoriKun
                     if (!LicenseCode.IsLicenseExists &&
                         new LicenseCode().ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                     {
+                        menuPane1.RestoreSelection();
                         return;
                     }
                     break;

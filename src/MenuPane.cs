@@ -59,6 +59,8 @@ namespace DentoriKun
             bool firstChecked = this.gradationCheckBox1.Checked;
             foreach (var pair in this.buttonDic) 
             {
+                if ((pair.Key as CheckBox).Checked)
+                    this.previousChecked = pair.Key;
                 (pair.Key as CheckBox).Checked = sender as Control == pair.Key;
             }
             if (firstChecked && this.gradationCheckBox1.Checked)
@@ -72,10 +74,24 @@ namespace DentoriKun
             var cbox = sender as CheckBox;
             // Boxes being unchecked in the loop also land here and are ignored, so each click
             // reports only the newly checked item.
-            if (cbox != null && cbox.Checked)
+            if (cbox != null && cbox.Checked && !this.restoring)
             {
                 SelectionChanged?.Invoke(this, new MenuSelectionArgs(this.buttonDic[cbox]));
             }
+        }
+
+        /// <summary>
+        /// Checks again the item that was checked before the last click, without raising
+        /// SelectionChanged; for a selection the main panel refused.
+        /// </summary>
+        public void RestoreSelection()
+        {
+            this.restoring = true;
+            foreach (var pair in this.buttonDic)
+            {
+                (pair.Key as CheckBox).Checked = pair.Key == this.previousChecked;
+            }
+            this.restoring = false;
         }
 
         protected override void Dispose(bool disposing)
@@ -333,6 +349,8 @@ namespace DentoriKun
         /// This is null until SetMainPanel is called.
         /// </summary>
         MainPanel _mainPanel;
+        Control previousChecked;
+        bool restoring;
     }
 
     /// <summary>
