@@ -70,16 +70,20 @@ namespace DentoriKun
             return RegisteredFileDirectoryName;
         }
 
-        /// <summary>Where an import gathers the files that then take the registered-file folder's place.</summary>
+        /// <summary>
+        /// Where an import gathers the files that then take the registered-file folder's place;
+        /// made on first use, so an import without files still has a folder to put in place.
+        /// </summary>
         public string ImportingDirectoryName
         {
-            get { return Path.Combine(DatasetDirectory(), "importing"); }
+            get { return ImportingDirectory(); }
         }
 
         public string ImportingDirectory()
         {
-            Directory.CreateDirectory(ImportingDirectoryName);
-            return ImportingDirectoryName;
+            string path = Path.Combine(DatasetDirectory(), "importing");
+            Directory.CreateDirectory(path);
+            return path;
         }
 
         /// <summary>

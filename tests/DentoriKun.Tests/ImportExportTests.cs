@@ -146,6 +146,12 @@ namespace DentoriKun.Tests
             Assert.Equal(new object[] { "receipt_12.pdf", 1200m, false }, new object[] { items[0].FilenameStored, items[0].Amount, items[0].Deleted });
             Assert.Equal(new object[] { "gone.pdf", new DateTime(2021, 2, 1), true }, new object[] { items[1].Filename, items[1].TradeDate, items[1].Deleted });
             Assert.Equal(new[] { "receipt_12.pdf" }, StoredFiles());
+
+            // An older export of trades without any files imports too.
+            using (UI.Host(panel = new ImportExport()))
+                Import(panel, Zip("trades.zip", "CsvMainRead.csv", "\"B:-:売上:-:取引先:-:2021-03-04_10:20:30:-::-:8\"\n"), DialogResult.OK, DialogResult.OK);
+            Assert.Equal(new[] { "B" }, Subjects());
+            Assert.Empty(StoredFiles());
         }
 
         [Fact]
