@@ -119,7 +119,7 @@ namespace DentoriKun.Tests
                 UI.Get<FolderBrowserDialog>(panel, "folderBrowserDialog1").SelectedPath = target;
                 UI.Type(panel, "editDateFrom", "2024/04/01");
                 UI.Type(panel, "editDateTo", "2024/04/30");
-                var said = Answering(() => UI.Click(panel, "btnExportFolder"), DialogResult.OK, DialogResult.OK);
+                var said = UI.Answering(() => UI.Click(panel, "btnExportFolder"), DialogResult.OK, DialogResult.OK);
                 Assert.Equal("フォルダへの出力が完了しました.", said.Last());
                 var written = Directory.GetFiles(target, "*", SearchOption.AllDirectories).Select(f => f.Substring(target.Length + 1));
                 Assert.Equal(new[] { Path.Combine("山田商店", "備品購入", "a.pdf") }, written);
@@ -129,38 +129,6 @@ namespace DentoriKun.Tests
                 Assert.Equal(new[] { "指定期間のデータがありません." }, UI.Answering(() => UI.Click(panel, "btnExportFolder"), DialogResult.OK));
                 Directory.Delete(target, true);
             }
-        }
-
-        /// <summary>
-        /// Like UI.Answering, but leaves the progress window alone, which closes itself when the
-        /// work is done.
-        /// </summary>
-        static List<string> Answering(Action action, params DialogResult[] answers)
-        {
-            var said = new List<string>();
-            var queue = new Queue<DialogResult>(answers);
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is ProgressBarForm)).ToList())
-                {
-                    if (f.DialogResult != DialogResult.None)
-                        continue;
-                    said.Add(f is CustomMessageBox ? UI.Get<Label>(f, "messageText").Text : f.Text);
-                    f.DialogResult = queue.Count > 0 ? queue.Dequeue() : DialogResult.Cancel;
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return said;
         }
     }
 }

@@ -58,7 +58,8 @@ namespace DentoriKun.Tests
 
         /// <summary>
         /// Runs the action while answering each modal dialog it opens, in turn, with the next of the
-        /// given results; returns what each dialog said (its message, or its title).
+        /// given results; returns what each dialog said (its message, or its title). A progress
+        /// window is left to close itself.
         /// </summary>
         public static List<string> Answering(Action action, params DialogResult[] answers)
         {
@@ -69,7 +70,7 @@ namespace DentoriKun.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!f.Modal || !f.Visible || f.DialogResult != DialogResult.None)
+                    if (!f.Modal || !f.Visible || f is ProgressBarForm || f.DialogResult != DialogResult.None)
                         continue;
                     said.Add(f is CustomMessageBox ? Get<Label>(f, "messageText").Text : f.Text);
                     f.DialogResult = queue.Count > 0 ? queue.Dequeue() : DialogResult.Cancel;
