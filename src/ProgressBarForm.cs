@@ -26,7 +26,7 @@ namespace DentoriKun
 
         private readonly Action work;
         private int resultCode;
-        private bool closeRequested;
+        private volatile bool closeCalled;
         private Exception workException;
 
         private Label labelMode;
@@ -77,8 +77,10 @@ namespace DentoriKun
                     workException = ex;
                     SetResultCode(-1);
                 }
-                // Work that ends without closing the window still ends the dialog.
-                CloseWindow();
+                // Work that ends without closing the window still ends the dialog; once the work
+                // has closed it, the form may be gone and is left alone.
+                if (!closeCalled)
+                    CloseWindow();
             });
             thread.IsBackground = true;
             thread.Start();
@@ -116,13 +118,8 @@ namespace DentoriKun
 
         public void CloseWindow()
         {
-            OnUIThread(() =>
-            {
-                if (closeRequested)
-                    return;
-                closeRequested = true;
-                DialogResult = resultCode == 1 ? DialogResult.OK : DialogResult.Cancel;
-            });
+            closeCalled = true;
+            OnUIThread(() => { DialogResult = resultCode == 1 ? DialogResult.OK : DialogResult.Cancel; });
         }
 
         private void InitializeComponent()
