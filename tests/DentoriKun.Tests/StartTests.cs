@@ -37,6 +37,27 @@ namespace DentoriKun.Tests
         }
 
         [Fact]
+        public void LogoutAsksFirstAndReturnsToLogin()
+        {
+            LoginPane pane;
+            using (var form = LoggedIn(out pane))
+            {
+                UI.Type(pane, "ID", "user");
+                UI.Type(pane, "Password", "password");
+                UI.Click(pane, "btnLogin");
+                var menu = UI.Get<MenuPane>(UI.Get<MainPanel>(form, "mainPanel"), "menuPane1");
+                var logout = UI.Get<CheckBox>(menu, "gradationCheckBox5");
+                foreach (var answer in new[] { DialogResult.Cancel, DialogResult.OK })
+                {
+                    var said = UI.Answering(() => UI.Call(menu, "ButtonClicked", logout, System.EventArgs.Empty), answer);
+                    Assert.Equal(new[] { "ログアウトしますか？" }, said);
+                    Assert.Equal(answer == DialogResult.OK, UI.Get<LoginPanel>(form, "loginPanel1").Visible);
+                    Assert.Equal(answer != DialogResult.OK, UI.Get<MainPanel>(form, "mainPanel").Visible);
+                }
+            }
+        }
+
+        [Fact]
         public void WrongPasswordOrOtherIdStaysOnLogin()
         {
             LoginPane pane;
