@@ -9,7 +9,8 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
 fi
 dotnet build tests/DentoriKun.Tests -c Release -nologo -v q
 home=$(mktemp -d)
-runner=$(find ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48 -name xunit.console.exe)
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner=$(find "$packages/xunit.runner.console/2.9.3/tools/net48" -name xunit.console.exe)
 set +e
 HOME=$home XDG_DATA_HOME=$home/.local/share MONO_IOMAP=all xvfb-run -a -s "-screen 0 1400x900x24" \
     mono "$runner" tests/DentoriKun.Tests/bin/Release/net48/DentoriKun.Tests.dll 2>&1 | grep -v '^SendMessage' | tee "$home/out.txt"
