@@ -11,7 +11,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
-using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using DentoriKun.Data;
@@ -67,7 +66,6 @@ namespace DentoriKun
             results.Columns.Add("Type", typeof(string));
             results.Columns.Add("Invoice", typeof(string));
             results.Columns.Add("Filename", typeof(string));
-            results.Columns.Add("FilenameStored", typeof(string));
             gridView = new DataView(results);
             gridView.Sort = "TradeDate DESC";
             grid.DataSource = gridView;
@@ -107,7 +105,6 @@ namespace DentoriKun
             grid.DataSource = gridView;
             grid.Columns["ID"].Visible = false;
             grid.Columns["SubID"].Visible = false;
-            grid.Columns["FilenameStored"].Visible = false;
             grid.Columns["Client"].HeaderText = "取引先";
             grid.Columns["Client"].Width = 140;
             grid.Columns["Subject"].HeaderText = "取引件名";
@@ -248,7 +245,7 @@ namespace DentoriKun
                 if (trade != null)
                 {
                     results.Rows.Add(item.ID, item.SubID, trade.Client, trade.Subject, item.TradeDate, item.Amount,
-                        item.Type, item.Invoice, item.Filename, item.FilenameStored);
+                        item.Type, item.Invoice, item.Filename);
                 }
             }
         }
@@ -333,8 +330,7 @@ namespace DentoriKun
             {
                 // 表示ボタンが押されたら
                 DataRowView row = (DataRowView)grid.Rows[e.RowIndex].DataBoundItem;
-                ImageViewer.Viewer.Title = (string)row["Filename"];
-                ImageViewer.Viewer.URL = new Uri(Path.Combine(TradingDatabase.Database.RegisteredFileDirectory(), (string)row["FilenameStored"])).AbsoluteUri;
+                TradeDataItemManage.ViewItem(this, (TradesDataSet.TradeItemRow)TradingDatabase.Items.Rows.Find(new object[] { row["ID"], row["SubID"] }));
             }
         }
         #endregion

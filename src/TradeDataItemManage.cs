@@ -174,7 +174,7 @@ namespace DentoriKun
                 TradesDataSet.TradeItemRow row = (grid.Rows[e.RowIndex].DataBoundItem as DataRowView).Row as TradesDataSet.TradeItemRow;
                 if (grid.Columns[e.ColumnIndex].Name == "view")
                 {
-                    ViewItem(row);
+                    ViewItem(this, row);
                 }
                 else if (grid.Columns[e.ColumnIndex].Name == "delete")
                 {
@@ -183,12 +183,16 @@ namespace DentoriKun
             }
         }
 
-        private void ViewItem(TradesDataSet.TradeItemRow row)
+        /// <summary>
+        /// Shows a stored item's file in the shared viewer; the search panel views its rows through
+        /// it too.
+        /// </summary>
+        internal static void ViewItem(Control owner, TradesDataSet.TradeItemRow row)
         {
             string path = Path.Combine(TradingDatabase.Database.RegisteredFileDirectory(), row.FilenameStored);
             if (row.FilenameStored.Length == 0 || !File.Exists(path))
             {
-                CustomMessageBox.Show(this, "ファイルが見つかりません。", "でんとりくん", CustomMBButtons.OK, MessageBoxIcon.Warning);
+                CustomMessageBox.Show(owner, "ファイルが見つかりません。", "でんとりくん", CustomMBButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             ImageViewer.Viewer.Title = row.Filename;
