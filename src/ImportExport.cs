@@ -190,15 +190,15 @@ namespace DentoriKun
         /// </summary>
         private DatabaseType WhichSystem(string filename)
         {
-            using (ZipArchive archive = ZipFile.Open(filename, ZipArchiveMode.Read))
-            {
-                KeyValuePair<string, DatabaseType>[] kv = new KeyValuePair<string, DatabaseType>[] {
-                    new KeyValuePair<string, DatabaseType>(JavaMainDatabase, DatabaseType.JavaVersion),
-                    new KeyValuePair<string, DatabaseType>("database.xml", DatabaseType.dotNetVersion_1_0),
-                    new KeyValuePair<string, DatabaseType>(ExportAndDelete.PartialFileIdentifier, DatabaseType.dotNetVersion_1_0_Partial)
-                };
+            KeyValuePair<string, DatabaseType>[] kv = new KeyValuePair<string, DatabaseType>[] {
+                new KeyValuePair<string, DatabaseType>(JavaMainDatabase, DatabaseType.JavaVersion),
+                new KeyValuePair<string, DatabaseType>("database.xml", DatabaseType.dotNetVersion_1_0),
+                new KeyValuePair<string, DatabaseType>(ExportAndDelete.PartialFileIdentifier, DatabaseType.dotNetVersion_1_0_Partial)
+            };
 
-                try
+            try
+            {
+                using (ZipArchive archive = ZipFile.Open(filename, ZipArchiveMode.Read))
                 {
                     foreach (KeyValuePair<string, DatabaseType> p in kv)
                     {
@@ -212,16 +212,16 @@ namespace DentoriKun
                     }
                     return DatabaseType.None;
                 }
-                catch (InvalidDataException)
-                {
-                    CustomMessageBox.Show(this, "アーカイブファイルは破損している可能性があります.", "でんとりくん", CustomMBButtons.OK);
-                    return DatabaseType.Error;
-                }
-                catch
-                {
-                    CustomMessageBox.Show(this, "アーカイブファイルを読み取れませんでした.", "でんとりくん", CustomMBButtons.OK);
-                    return DatabaseType.Error;
-                }
+            }
+            catch (InvalidDataException)
+            {
+                CustomMessageBox.Show(this, "アーカイブファイルは破損している可能性があります.", "でんとりくん", CustomMBButtons.OK);
+                return DatabaseType.Error;
+            }
+            catch
+            {
+                CustomMessageBox.Show(this, "アーカイブファイルを読み取れませんでした.", "でんとりくん", CustomMBButtons.OK);
+                return DatabaseType.Error;
             }
         }
 

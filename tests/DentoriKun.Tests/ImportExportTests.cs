@@ -155,7 +155,7 @@ namespace DentoriKun.Tests
         }
 
         [Fact]
-        public void ForeignZipOrBadCsvLineIsRefusedAndChangesNothing()
+        public void ForeignOrDamagedZipOrBadCsvLineIsRefusedAndChangesNothing()
         {
             Fresh();
             AddData("A", new DateTime(2021, 1, 5));
@@ -164,6 +164,11 @@ namespace DentoriKun.Tests
             {
                 var said = Import(panel, Zip("other.zip", "readme.txt", "x"), DialogResult.OK);
                 Assert.Equal(new[] { "インポート", "このファイルは でんとりくん のデータではありません." }, said);
+
+                string broken = Path.Combine(Path.GetTempPath(), "broken.zip");
+                File.WriteAllText(broken, "not a zip archive");
+                said = Import(panel, broken, DialogResult.OK, DialogResult.OK);
+                Assert.Equal(new[] { "インポート", "アーカイブファイルは破損している可能性があります.", "このファイルは でんとりくん のデータではありません." }, said);
 
                 said = Import(panel, OldExport("件名:-:売上:-:取引先:-:2021-03-04_10:20:30:-:7"), DialogResult.OK, DialogResult.OK);
                 Assert.StartsWith("データに問題があります = ", said.Last());
