@@ -1,11 +1,11 @@
 /*
  * Lists rows of TradingDatabase.Trades through a DataView sorted by ModifiedTime, newest first,
  * and narrows them with a RowFilter built from the search fields. The view starts with the filter
- * "ID = -1", so the grid stays empty until a search runs. A database-changed event rebuilds the
- * view and resets that filter. A count-changed event only refreshes autocomplete and the count
- * label. Row buttons and the new-trade button raise SelectionChanged with a MenuSelectionArgs, and
- * the host decides what to open. Column widths are restored at Load and saved at Closing under the
- * same section and entry keys.
+ * "ID = -1", so the grid stays empty until a search runs. A database-changed event points the
+ * view at the new table, keeping the grid's columns, and resets that filter. A count-changed
+ * event only refreshes autocomplete and the count label. Row buttons and the new-trade button
+ * raise SelectionChanged with a MenuSelectionArgs, and the host decides what to open. Column
+ * widths are restored at Load and saved at Closing under the same section and entry keys.
  */
 using System;
 using System.ComponentModel;
@@ -92,8 +92,8 @@ namespace DentoriKun
         /// </summary>
         private void Database_TradingDatabaseChanged(object sender, EventArgs e)
         {
-            if (gridView != null) gridView.Dispose();
-            gridView = new DataView(TradingDatabase.Trades);
+            if (gridView == null) gridView = new DataView(TradingDatabase.Trades);
+            else gridView.Table = TradingDatabase.Trades;
             grid.DataSource = gridView;
             
             gridView.Sort = "ModifiedTime DESC";     // ソート

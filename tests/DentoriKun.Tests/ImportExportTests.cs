@@ -178,6 +178,34 @@ namespace DentoriKun.Tests
         }
 
         [Fact]
+        public void TradeListKeepsItsColumnsAfterAnImport()
+        {
+            Fresh();
+            var main = new MainPanel();
+            using (UI.Host(main))
+            {
+                var list = UI.Get<TransactionManage>(main, "transactionManage1");
+                var grid = UI.Get<DataGridView>(list, "grid");
+                grid.Columns["Client"].Width = 321;
+                Func<string> columns = () => string.Join(" ", grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible)
+                    .OrderBy(c => c.DisplayIndex).Select(c => c.Name + ":" + c.HeaderText + ":" + c.Width));
+                string before = columns();
+
+                var panel = new ImportExport();
+                using (UI.Host(panel))
+                    Import(panel, OldExport("件名:-:売上:-:取引先:-:2021-03-04_10:20:30:-:説明:-:7"), DialogResult.OK, DialogResult.OK);
+                UI.Click(list, "btnSearch");
+                Assert.Equal("(1件)", UI.Get<Label>(list, "dataCount").Text);
+                Assert.Equal(before, columns());
+
+                var manage = UI.Get<TradeDataItemManage>(main, "tradeDataManager");
+                UI.Call(list, "dataGridView1_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["manage"].Index, 0));
+                Assert.True(manage.Visible);
+                Assert.Equal("件名", UI.Get<Label>(manage, "subject").Text);
+            }
+        }
+
+        [Fact]
         public void ExtendedExportRemovesOlderDataAndItsBackupBringsItBack()
         {
             Fresh();
