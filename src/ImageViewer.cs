@@ -3,8 +3,8 @@
  * restores the saved window bounds and starts the browser engine asynchronously, using the user
  * configuration directory as its data folder. Once the engine is ready, the PDF save, rotate and
  * full-screen tools are hidden, and context menus, developer tools and browser shortcut keys are
- * turned off. Setting URL shows the window. Setting it to null, or closing the window, saves the
- * bounds and only hides it, so the same instance can be shown again.
+ * turned off. Setting URL shows the window. Setting it to null, or the user closing the window,
+ * saves the bounds and only hides it, so the same instance can be shown again.
  */
 using Microsoft.Web.WebView2.Core;
 using System;
@@ -121,14 +121,14 @@ namespace DentoriKun
 		}
 		
 		/// <summary>
-		/// Closing is cancelled and the window is only hidden, so the form and its WebView2 are not
-		/// disposed.
+		/// A user's close is cancelled and the window is only hidden, so the form and its WebView2
+		/// are not disposed; any other close, such as the application's exit or a shutdown, goes on.
 		/// </summary>
 		private void ImageViewer_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			SaveStatus();
 			Visible = false;
-			e.Cancel = true;
+			e.Cancel = e.CloseReason == CloseReason.UserClosing;
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -103,7 +104,12 @@ namespace DentoriKun.Tests
                 var shown = UI.Get<Microsoft.Web.WebView2.WinForms.WebView2>(ImageViewer.Viewer, "webView").Source;
                 Assert.True(ImageViewer.Viewer.Visible);
                 Assert.Equal(Path.Combine(TradingDatabase.Database.RegisteredFileDirectory(), "c.pdf"), shown.LocalPath);
-                ImageViewer.Viewer.URL = null;
+
+                // Only the user's close is turned into hiding: the shown viewer lets the program exit.
+                var exit = new CancelEventArgs();
+                Application.Exit(exit);
+                Assert.False(exit.Cancel);
+                ImageViewer.Viewer = new ImageViewer();
             }
         }
 
