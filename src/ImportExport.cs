@@ -747,7 +747,7 @@ namespace DentoriKun
                 }
                 if (!result)
                 {
-                    if (Directory.Exists(backupdirectory) && Directory.Exists(tempbackupdirectory))
+                    if (Directory.Exists(tempbackupdirectory))
                     {
                         try { Directory.Delete(backupdirectory, true); } catch { }
                         try { Directory.Move(tempbackupdirectory, backupdirectory); } catch { }
