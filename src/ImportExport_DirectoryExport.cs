@@ -118,10 +118,10 @@ namespace DentoriKun
                 Dictionary<int, Dictionary<int, List<Items_with_subject>>> dict 
                     = new Dictionary<int, Dictionary<int, List<Items_with_subject>>>();
 
-                // Keep the first corrected client and subject name seen for each ID and SubID;
-                // later items with the same key do not change them.
+                // Keep the first corrected client name seen for each ID, and subject name for each
+                // ID and SubID pair; later items with the same key do not change them.
                 Dictionary<int, string> clientDictionary = new Dictionary<int, string>();
-                Dictionary<int, string> subjectDictionary = new Dictionary<int, string>();
+                Dictionary<(int, int), string> subjectDictionary = new Dictionary<(int, int), string>();
 
                 /*----------------------------------------------------------------------*/
                 //  以下、リストの取引先 × 科目 から データ出力
@@ -144,9 +144,9 @@ namespace DentoriKun
                     {
                         clientDictionary.Add(id, item.client);
                     }
-                    if (subjectDictionary.ContainsKey(subid) == false)
+                    if (subjectDictionary.ContainsKey((id, subid)) == false)
                     {
-                        subjectDictionary.Add(subid, item.subject);
+                        subjectDictionary.Add((id, subid), item.subject);
                     }
 
                     if (dict.ContainsKey(id) == false)
@@ -192,7 +192,7 @@ namespace DentoriKun
                     foreach (int subid in dict[id].Keys)
                     {
                         // 科目名
-                        string subjectName = subjectDictionary[subid];
+                        string subjectName = subjectDictionary[(id, subid)];
 
                         //---------------------------------------------
 
@@ -218,7 +218,7 @@ namespace DentoriKun
                         if (maxPath > MAX_PATH)
                         {
                             // 最長パスが制限を超える場合
-                            int maxDirLength = subjectDictionary[subid].Length - (maxPath - MAX_PATH + 3);
+                            int maxDirLength = subjectDictionary[(id, subid)].Length - (maxPath - MAX_PATH + 3);
                             if (maxDirLength < 50)
                             {
                                 maxDirLength = 50;

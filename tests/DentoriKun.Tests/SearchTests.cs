@@ -130,6 +130,18 @@ namespace DentoriKun.Tests
                 var written = Directory.GetFiles(target, "*", SearchOption.AllDirectories).Select(f => f.Substring(target.Length + 1));
                 Assert.Equal(new[] { Path.Combine("山田商店", "備品購入", "a.pdf") }, written);
 
+                // Items of two trades that share a SubID each go under their own trade's subject.
+                TradingDatabase.Items.Single(i => i.Filename == "c.pdf").SubID = 1;
+                var again = new SearchTransactions();
+                using (UI.Host(again))
+                {
+                    UI.Get<FolderBrowserDialog>(again, "folderBrowserDialog1").SelectedPath = target;
+                    UI.Answering(() => UI.Click(again, "btnExportFolder"), DialogResult.OK, DialogResult.OK);
+                }
+                written = Directory.GetFiles(target, "*", SearchOption.AllDirectories).Select(f => f.Substring(target.Length + 1));
+                Assert.Contains(Path.Combine("佐藤's工業", "設計業務", "c.pdf"), written);
+                Assert.Contains(Path.Combine("山田商店-A", "備品購入", "a.pdf"), written);
+
                 UI.Type(panel, "editDateFrom", "2023/01/01");
                 UI.Type(panel, "editDateTo", "2023/12/31");
                 Assert.Equal(new[] { "指定期間のデータがありません." }, UI.Answering(() => UI.Click(panel, "btnExportFolder"), DialogResult.OK));
