@@ -12,8 +12,6 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Security.Principal;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace DentoriKun
@@ -76,26 +74,19 @@ namespace DentoriKun
                             // メッセージを表示
                             MessageBox.Show(null, "でんとりくん の動作に必要なコンポーネントをインストールします。", "でんとりくん");
 
-                            AppDomain domain = Thread.GetDomain();
-                            // This makes Thread.CurrentPrincipal a WindowsPrincipal; without it,
-                            // the cast below would throw and the catch would skip the install.
-                            domain.SetPrincipalPolicy(PrincipalPolicy.WindowsPrincipal);
+                            // The installer runs for administrators and other users alike.
+                            var psi = new ProcessStartInfo();
+                            psi.WorkingDirectory = Environment.CurrentDirectory;
+                            // The path is built from the executable's own folder, so it does
+                            // not depend on the working directory.
+                            psi.FileName = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "InstallWebview2.exe");
+                            psi.UseShellExecute = false;
 
-                            if (((WindowsPrincipal)Thread.CurrentPrincipal).IsInRole(WindowsBuiltInRole.Administrator) != true)
+                            using (Process p = Process.Start(psi))
                             {
-                                var psi = new ProcessStartInfo();
-                                psi.WorkingDirectory = Environment.CurrentDirectory;
-                                // The path is built from the executable's own folder, so it does
-                                // not depend on the working directory.
-                                psi.FileName = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "InstallWebview2.exe");
-                                psi.UseShellExecute = false;
-
-                                using (Process p = Process.Start(psi))
-                                {
-                                    // Blocks until the installer exits.
-                                    p.WaitForExit();
-                                    p.Close();
-                                }
+                                // Blocks until the installer exits.
+                                p.WaitForExit();
+                                p.Close();
                             }
                         }
                     }
