@@ -26,6 +26,8 @@ namespace DentoriKun
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 		private bool Initialized = true;
+		/// <summary>Set before the engine has started, and shown once it has.</summary>
+		private Uri pendingSource;
 
 		public ImageViewer()
 		{
@@ -77,6 +79,8 @@ namespace DentoriKun
 			{
 				var env = await CoreWebView2Environment.CreateAsync(null, UserConfiguration.ConfigDirectory());
 				await webView2.EnsureCoreWebView2Async(env);
+				if (pendingSource != null)
+					webView2.Source = pendingSource;
 				compnentsNotFound.Visible = false;
 				Initialized = true;
 			}
@@ -98,10 +102,14 @@ namespace DentoriKun
 			set
 			{
 				// The string must be an absolute URI, because new Uri(string) rejects relative
-				// ones.
+				// ones. Until the engine has started with its own data folder, the address waits,
+				// because setting Source would start it with the default one.
 				if (value != null)
 				{
-					webView.Source = new Uri(value);
+					if (webView.CoreWebView2 == null)
+						pendingSource = new Uri(value);
+					else
+						webView.Source = new Uri(value);
 					Visible = true;
 				}
 				else
