@@ -242,7 +242,7 @@ namespace DentoriKun
                         button2.Text = "再試行";
                         button2.DialogResult = DialogResult.Retry;
                         button3.Text = "無視";
-                        button3.DialogResult = DialogResult.Cancel; // 無視ボタン
+                        button3.DialogResult = DialogResult.Ignore; // 無視ボタン
 
                         // No button is bound to Enter here; Escape presses the third button.
                         this.AcceptButton = null;
