@@ -309,6 +309,14 @@ namespace DentoriKun
                         break;
                 }
 
+                // A text given through OverrideButtonText takes the place of the set's label.
+                Button[] buttons = { button1, button2, button3 };
+                for (int n = 0; n < buttons.Length; n++)
+                {
+                    if (buttonText[n] != null)
+                        buttons[n].Text = buttonText[n];
+                }
+
                 //ボタンのビジブルとサイズの再調整
                 Button latestButton = button1;
 
