@@ -17,6 +17,11 @@ namespace DentoriKun
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // Load's bitmap of the icon is not disposed with the PictureBox.
+                iconImage.Image?.Dispose();
+            }
             base.Dispose(disposing);
         }
 

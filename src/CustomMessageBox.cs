@@ -463,17 +463,19 @@ namespace DentoriKun
 		// Version info is read on every call but used only when caption is null; an empty caption
 		// is kept as it is.
 		FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
-		CustomMessageBox box = new CustomMessageBox(args);
-		
-		//キャプションがない場合はアプリケーション名にする
-		if (box.Args.caption == null)
+		// The box, and with it the icon's bitmap, is disposed once it has been answered.
+		using (CustomMessageBox box = new CustomMessageBox(args))
 		{
-			box.Args.caption = fileVersionInfo.ProductName;
+			//キャプションがない場合はアプリケーション名にする
+			if (box.Args.caption == null)
+			{
+				box.Args.caption = fileVersionInfo.ProductName;
+			}
+
+			// Blocks until a button or the window's close box ends the dialog, then returns the
+			// resulting DialogResult.
+			return  box.ShowDialog(args.owner);
 		}
-		
-		// Blocks until a button or the window's close box ends the dialog, then returns the
-		// resulting DialogResult.
-		return  box.ShowDialog(args.owner);
 	}
     //(0)
     public static DialogResult Show(
