@@ -219,7 +219,7 @@ namespace DentoriKun
                     return;
                 }
                 // result stays false if Remove or Save throws, so any exception leads to the
-                // failure message.
+                // failure message; a removed row that was not saved goes back into the table.
                 bool result = false;
                 try
                 {
@@ -227,6 +227,8 @@ namespace DentoriKun
                     result = TradingDatabase.Database.Save();
                 }
                 catch { }
+                if (!result && editingRow.RowState == DataRowState.Detached)
+                    TradingDatabase.Trades.Rows.Add(editingRow);
                 if (result)
                 {
                     CustomMessageBox.Show(this, "削除が完了しました ", "でんとりくん");
