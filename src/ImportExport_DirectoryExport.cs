@@ -325,7 +325,7 @@ namespace DentoriKun
         
         private String ToAlphabet(int num)
         {
-            // Maps 1, 2, 3 to A, B, C and 27 to AA; zero and negatives give the empty string.
+            // Maps 1, 2, 3 to A, B, C, 26 to Z and 27 to AA; zero and negatives give the empty string.
             if (num <= 0)
             {
                 return "";
@@ -346,7 +346,7 @@ namespace DentoriKun
                 }
                 list.Add((char)('A' - 1 + mod));
 
-                div = num / 26;
+                div = (num - 1) / 26;
                 num = div;
             }
             while (div > 0);
