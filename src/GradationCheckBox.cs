@@ -136,8 +136,8 @@ namespace DentoriKun
 		/// Clips the window to the rounded outline once the control is laid out, and again after
 		/// every size change, so the corners outside the arcs are neither drawn nor clickable.
 		/// </summary>
-		protected override void InitLayout() => Region = gradation.GetRegion();
-		protected override void OnResize(System.EventArgs e) => Region = gradation.GetRegion();
+		protected override void InitLayout() { base.InitLayout(); Region = gradation.GetRegion(); }
+		protected override void OnResize(System.EventArgs e) { base.OnResize(e); Region = gradation.GetRegion(); }
 		/// <summary>
 		/// base.OnPaint is not called, so the standard check glyph is not drawn; the state shows
 		/// only through the fill, the text color and the image.

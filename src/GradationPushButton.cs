@@ -100,8 +100,8 @@ namespace DentoriKun
 		/// Rebuilding the Region on layout and resize keeps the clickable area equal to the rounded
 		/// outline, including the pill shape that the default radius gives.
 		/// </summary>
-		protected override void InitLayout() => Region = gradation.GetRegion();
-		protected override void OnResize(System.EventArgs e) => Region = gradation.GetRegion();
+		protected override void InitLayout() { base.InitLayout(); Region = gradation.GetRegion(); }
+		protected override void OnResize(System.EventArgs e) { base.OnResize(e); Region = gradation.GetRegion(); }
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) => gradation.OnPaint(e);
 		protected override void OnPaintBackground(System.Windows.Forms.PaintEventArgs pevent) => gradation.PaintBackground(pevent);
 		#endregion

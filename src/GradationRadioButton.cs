@@ -123,8 +123,8 @@ namespace DentoriKun
 
 		#region Overridden methods
 
-		protected override void InitLayout() => Region = gradation.GetRegion();
-		protected override void OnResize(System.EventArgs e) => Region = gradation.GetRegion();
+		protected override void InitLayout() { base.InitLayout(); Region = gradation.GetRegion(); }
+		protected override void OnResize(System.EventArgs e) { base.OnResize(e); Region = gradation.GetRegion(); }
 		/// <summary>
 		/// base.OnPaint is not called, so the standard round indicator never appears, and the
 		/// checked state shows only through the fill and the image.
