@@ -530,8 +530,8 @@ namespace DentoriKun
 						// 151x31 OK button the text box is (4, 4, 143, 29).
 						bool isButton = targetControl is GradationPushButton;
 						Rectangle textRect = new Rectangle(4 + (isButton ? 0 : 20), 4, targetControl.Width - (4 + (isButton ? 0 : 20)) - 4, targetControl.Height - 2);
-						StringFormat sf = new StringFormat() { Alignment = isButton ? StringAlignment.Center : StringAlignment.Near, LineAlignment = StringAlignment.Center };
-						g.DrawString(targetControl.Text, targetControl.Font, foreBrush, textRect, sf);
+						using (StringFormat sf = new StringFormat() { Alignment = isButton ? StringAlignment.Center : StringAlignment.Near, LineAlignment = StringAlignment.Center })
+							g.DrawString(targetControl.Text, targetControl.Font, foreBrush, textRect, sf);
 					}
 				}
 			}
