@@ -325,7 +325,8 @@ namespace DentoriKun
         
         private String ToAlphabet(int num)
         {
-            // Maps 1, 2, 3 to A, B, C, 26 to Z and 27 to AA; zero and negatives give the empty string.
+            // Maps 1, 2, 3 to A, B, C, 26 to Z and 27 to AA; zero and negatives give the empty
+            // string.
             if (num <= 0)
             {
                 return "";
