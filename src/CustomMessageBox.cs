@@ -143,10 +143,10 @@ namespace DentoriKun
                 // Label width and height are each capped at three quarters of the screen that
                 // holds the form; on a 1920×1080 screen the caps are 1440 and 810 pixels, and text
                 // beyond them is not shown.
-                Screen i = Screen.FromControl(this);
+                Screen screen = Screen.FromControl(this);
                 messageText.Size = new Size(
-                    Convert.ToInt32(Math.Min(sze.Width, i.Bounds.Width * 3 / 4)),//メッセージテキストが画面の 3/4を占領することまでを許可する
-                    Convert.ToInt32(Math.Min(sze.Height, i.Bounds.Height * 3 / 4))//メッセージテキストが画面の 3/4を占領することまでを許可する
+                    Convert.ToInt32(Math.Min(sze.Width, screen.Bounds.Width * 3 / 4)),//メッセージテキストが画面の 3/4を占領することまでを許可する
+                    Convert.ToInt32(Math.Min(sze.Height, screen.Bounds.Height * 3 / 4))//メッセージテキストが画面の 3/4を占領することまでを許可する
                     );
 
                 //アイコン
