@@ -406,26 +406,26 @@ namespace DentoriKun
 		private Color Saturation(Color baseColor, double percentage)
 		{
 			percentage /= 100;
-			int max, g, b;
+			int r, g, b;
 			if (baseColor.R >= baseColor.G && baseColor.R >= baseColor.B)
 			{
-				max = baseColor.R;
+				r = baseColor.R;
 				g = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.G * percentage, 0), 255));
 				b = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.B * percentage, 0), 255));
 			}
 			else if (baseColor.G >= baseColor.R && baseColor.G >= baseColor.B)
 			{
-				max = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.R * percentage, 0), 255));
+				r = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.R * percentage, 0), 255));
 				g = baseColor.G;
 				b = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.B * percentage, 0), 255));
 			}
 			else // B is the max
 			{
-				max = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.R * percentage, 0), 255));
+				r = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.R * percentage, 0), 255));
 				g = System.Convert.ToInt32(System.Math.Min(System.Math.Max(baseColor.G * percentage, 0), 255));
 				b = baseColor.B;
 			}
-			return Color.FromArgb(255, max, g, b);
+			return Color.FromArgb(255, r, g, b);
 		}
 
 		/// <summary>
