@@ -440,21 +440,19 @@ namespace DentoriKun
 			g.PageUnit = GraphicsUnit.Pixel;
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			Rectangle rect = new Rectangle(new Point(0, 0), targetControl.Size);
-			bool mouseOver = mouseEntered;
 			Color c = ButtonForeColor;
 			Color c2 = Brightness(c, GradationRate);
-			if (mouseOver && targetControl.Enabled)
+			if (mouseEntered && targetControl.Enabled)
 			{
 				c = Brightness(c, 120);
 				c2 = Brightness(c2, 120);
 			}
-			Color borderColor = c;
 
 			using (Brush enabledBrush = new LinearGradientBrush(rect, c, c2, LinearGradientMode.Horizontal))
 			using (Brush disabledBrush = new LinearGradientBrush(rect, Color.LightGray, Color.Gray, LinearGradientMode.Horizontal))
 			using (Brush erasingBrush = new SolidBrush(targetControl.BackColor))
 			using (Brush textBrush = new SolidBrush(Color.White))
-			using (Brush textDisabledBrush = new SolidBrush(borderColor))
+			using (Brush textDisabledBrush = new SolidBrush(c))
 			using (Brush focusBrush = targetControl.Focused ? new SolidBrush(Color.Orange) : new SolidBrush(Color.Transparent))
 			using (Pen foregroundPen = new Pen(focusBrush, 2.0f))
 			{
