@@ -63,11 +63,11 @@ namespace DentoriKun
             return "Settings";
         }
 
-        private string ConfigFilename(ConfigType schema)
+        private string ConfigFilename(ConfigType type)
         {
             // Both files share the base name and differ only in extension, giving Settings.schema
             // and Settings.data.
-            return Path.Combine(ConfigDirectory(), ConfigBaseFilename() + (schema == ConfigType.Schema ? ".schema" : ".data"));
+            return Path.Combine(ConfigDirectory(), ConfigBaseFilename() + (type == ConfigType.Schema ? ".schema" : ".data"));
         }
 
         public static string MDataPath()
