@@ -114,9 +114,9 @@ namespace DentoriKun
                 {
                     // GetResponse throws on DNS failure, timeout or an error status, and every
                     // such case yields false.
-                    var o = (HttpWebRequest)WebRequest.Create("http://example.com");
-                    o.Method = "GET";
-                    webRes = (HttpWebResponse)o.GetResponse();
+                    var request = (HttpWebRequest)WebRequest.Create("http://example.com");
+                    request.Method = "GET";
+                    webRes = (HttpWebResponse)request.GetResponse();
                     return true;
                 }
                 catch
