@@ -21,7 +21,7 @@ namespace DentoriKun
     {
         private Dictionary<string, Control> childPanels;
 
-        #region u91cdu8907u8d77u52d5u9632u6b62
+        #region 重複起動防止
         const string mutex_name_of_multiple_launch_stoppper = @"Local\Mutex-of-DentoriKun-Disable-Multiple-Launch";
         const string window_handle_of_already_opened_window = @"Local\Shared-Window-Handle-of-DentoriKun-MainWindow";
         System.Threading.Mutex multi_launch_stopper;
@@ -130,11 +130,10 @@ namespace DentoriKun
         {
             mainPanel.Closing();
 
-            var rob = new RectObject() { Rect = this.DesktopBounds };
             UserConfiguration.Config[
                     "MainWindow",
                     "Location",
-                    "Rect"] = rob;
+                    "Rect"] = new RectObject() { Rect = this.DesktopBounds };
 
             UserConfiguration.Config.Save();
 

@@ -72,7 +72,7 @@ namespace DentoriKun
                 sp.Value.Closing();
         }
 
-        #region u30d1u30cdu30ebu30b5u30f3u30dcu30eb
+        #region パネルサンボル
 
         private void ChangeVisiblePanel(SubPanel tobeVisible)
         {
