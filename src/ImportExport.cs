@@ -629,8 +629,8 @@ namespace DentoriKun
         {
             bool result = false;
             string tempDirectory = null;
-            string backupdirectory = TradingDatabase.Database.RegisteredFileDirectoryName;
-            string tempbackupdirectory = backupdirectory + "_back";
+            string registeredDirectory = TradingDatabase.Database.RegisteredFileDirectoryName;
+            string tempbackupdirectory = registeredDirectory + "_back";
 
             try
             {
@@ -704,11 +704,11 @@ namespace DentoriKun
                         return false;
                     }
                 }
-                if (Directory.Exists(backupdirectory))
+                if (Directory.Exists(registeredDirectory))
                 {
                     try
                     {
-                        Directory.Move(backupdirectory, tempbackupdirectory);
+                        Directory.Move(registeredDirectory, tempbackupdirectory);
                     }
                     catch (Exception ex)
                     {
@@ -720,7 +720,7 @@ namespace DentoriKun
                 {
                     // The importing folder takes the registered-file folder's name; the _back copy
                     // is deleted only after this move has succeeded.
-                    Directory.Move(TradingDatabase.Database.ImportingDirectoryName, backupdirectory);
+                    Directory.Move(TradingDatabase.Database.ImportingDirectoryName, registeredDirectory);
                     try
                     {
                         Directory.Delete(tempbackupdirectory, true);
@@ -749,8 +749,8 @@ namespace DentoriKun
                 {
                     if (Directory.Exists(tempbackupdirectory))
                     {
-                        try { Directory.Delete(backupdirectory, true); } catch { }
-                        try { Directory.Move(tempbackupdirectory, backupdirectory); } catch { }
+                        try { Directory.Delete(registeredDirectory, true); } catch { }
+                        try { Directory.Move(tempbackupdirectory, registeredDirectory); } catch { }
                     }
                 }
                 try { Directory.Delete(TradingDatabase.Database.ImportingDirectory(), true); } catch { }
