@@ -201,10 +201,10 @@ namespace DentoriKun
 
                         // Uses the corrected subject name before any shortening to find the
                         // longest full target path among this subject's files.
-                        foreach (Items_with_subject obj in dict[id][subid])
+                        foreach (Items_with_subject item in dict[id][subid])
                         {
                             // 最長パスを保存する変数を更新
-                            string abspath = Path.Combine(directory, clientName, subjectName, obj.filename);
+                            string abspath = Path.Combine(directory, clientName, subjectName, item.filename);
                             if (maxPath < abspath.Length)
                             {
                                 maxPath = abspath.Length;
