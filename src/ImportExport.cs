@@ -297,7 +297,7 @@ namespace DentoriKun
             {
                 // アーカイブはいったんワークフォルダに置き、
                 Directory.CreateDirectory(workPath);
-                Directory.CreateDirectory(extractPath); ;
+                Directory.CreateDirectory(extractPath);
 
                 // ファイル、フォルダを読み込みのに分ける
                 ZipFile.ExtractToDirectory(importFilename, extractPath);
@@ -526,9 +526,7 @@ namespace DentoriKun
             // equals the number of Increment calls ExportArchive makes, so a caller can size its
             // bar with it; enumerating a folder that does not exist throws
             // DirectoryNotFoundException.
-            int filecount = Directory.EnumerateFileSystemEntries(ImportExport.DBFiles.GetProductRegistered(), "*", SearchOption.AllDirectories).Count();
-
-            return filecount;
+            return Directory.EnumerateFileSystemEntries(ImportExport.DBFiles.GetProductRegistered(), "*", SearchOption.AllDirectories).Count();
 
         }
         /// <summary>
