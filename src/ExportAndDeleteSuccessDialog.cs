@@ -36,9 +36,8 @@ namespace DentoriKun
 
         public ExportAndDeleteSuccessDialog(string export, string backup) : this()
         {
-            string text = message.Text;
             // Only bare file names are inserted, so "exports\a.csv" becomes "a.csv".
-            message.Text = string.Format(text, Path.GetFileName(export), Path.GetFileName(backup));
+            message.Text = string.Format(message.Text, Path.GetFileName(export), Path.GetFileName(backup));
         }
 
         private void btnOK_Click(object sender, System.EventArgs e)
