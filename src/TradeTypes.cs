@@ -1,5 +1,6 @@
 /*
- * The trade types a trade can have; the search panel lists them, as the edit form does.
+ * The trade types a trade can have; the trade management panel (TransactionManage) lists them
+ * in its search, as the edit form does.
  */
 namespace DentoriKun
 {
