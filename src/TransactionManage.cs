@@ -222,7 +222,7 @@ namespace DentoriKun
         #region 検索ボタンハンドラ
         private void btnSearch_Click(object sender, EventArgs e)
         {
-            var rowID = this.editTradingName.Text.Trim();
+            var subject = this.editTradingName.Text.Trim();
             var clientName = this.editCompany.Text.Trim();
             // When SelectedIndex is -1, SelectedItem is null, so type becomes "" and adds no
             // condition.
@@ -233,11 +233,11 @@ namespace DentoriKun
             // row instead of none.
             var tempRowFilter = new System.Text.StringBuilder();
             
-            if (rowID.Length > 0)
+            if (subject.Length > 0)
             {
                 // Each clause ends in a space, so the next "AND " joins onto it cleanly. The
                 // Length check adds AND only after a clause already exists.
-                tempRowFilter.Append("Subject LIKE '%" + Util.EscapeForLike(rowID) + "%' ");
+                tempRowFilter.Append("Subject LIKE '%" + Util.EscapeForLike(subject) + "%' ");
             }
             if (clientName.Length > 0)
             {
