@@ -49,7 +49,7 @@ namespace DentoriKun
             // shows no decimals, so 1234567 is shown as "1,234,567".
             if (!valAmount.HasValue)
             {
-                valAmount = default(decimal);
+                valAmount = 0m;
             }
             amount.Text = valAmount.Value.ToString("#,0");
             // A missing date leaves the field empty instead of showing a default date.
@@ -57,11 +57,7 @@ namespace DentoriKun
             type.Text = valType;
             invoice.Text = valInvoice;
             filename.Text = valFilename;
-            List<TextBox> textBoxes = new List<TextBox>
-            {
-                invoice, filename
-            };
-            ControlMover.ResizeTextbox(this, textBoxes);
+            ControlMover.ResizeTextbox(this, new List<TextBox> { invoice, filename });
         }
 
         /// <summary>
@@ -72,7 +68,7 @@ namespace DentoriKun
         {
             if (CustomMessageBox.Show(this, "この取引を削除しますか？", "削除の確認", CustomMBButtons.ExecuteCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button2) == DialogResult.OK)
             {
-                base.DialogResult = DialogResult.Yes;
+                DialogResult = DialogResult.Yes;
             }
         }
 

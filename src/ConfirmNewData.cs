@@ -49,20 +49,16 @@ namespace DentoriKun
             // string instead.
             if (!valAmount.HasValue)
             {
-                valAmount = default(decimal);
+                valAmount = 0m;
             }
             amount.Text = valAmount.Value.ToString("#,0");
             tradeDate.Text = (valDateTime.HasValue ? valDateTime.Value.ToString("yyyy-MM-dd") : "");
             type.Text = valType;
             invoice.Text = valInvoice;
             filename.Text = valFilename;
-            List<TextBox> textBoxes = new List<TextBox>
-            {
-                invoice, filename
-            };
             // Called only after all texts are assigned, so it receives the two read-only boxes
             // with their final contents; no other control is passed.
-            ControlMover.ResizeTextbox(this, textBoxes);
+            ControlMover.ResizeTextbox(this, new List<TextBox> { invoice, filename });
 
         }
 
